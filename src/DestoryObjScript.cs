@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Start and Update are empty, so this component does nothing.
+/// </summary>
+public class DestoryObjScript : MonoBehaviour {
+	void Start () {
+		
+	}
+	void Update () {
+		
+	}
+}
