@@ -66,7 +66,7 @@ public class MusicPerfabMake : MonoBehaviour {
 		for(int i=0;i<length;i++)
 		{
 			flag=0;
-			while(flag<length)
+			while(flag<=length)
 			{
 				if(flag!=0&&allKey[num,length-flag].name.Length==3&&allKey[num,length-flag+1].name.Length!=3)
 				{

@@ -30,6 +30,20 @@ public class StartScreenEffect : MonoBehaviour
 
     public GameObject startPlane;
 
+    void Start()
+    {
+        dieCount = PlayerPrefs.GetInt("Die Count", 0);
+        StartCoroutine(SceneStart());
+    }
+
+    void Update()
+    {
+        if (isReady && Input.GetMouseButtonUp(0))
+        {
+            isReady = false;
+            StartCoroutine(Go());
+        }
+    }
 
     IEnumerator WaitChangeMenu()
     {
