@@ -7,25 +7,29 @@ using Xunit;
 
 public class LanguageTests
 {
-    static GameObject NewObject()
-    {
-        Engine.scenes["test"] = () => { };
-        Engine.LoadScene("test");
-        return new GameObject("label");
-    }
+    static ChangeTextLanguage label;
+    static ChangeSpriteKLanguage title;
 
-    static Text TextAfterStart(SystemLanguage language, string cnS, string en, string cnT)
+    // A label and a title as the editor sets them, started under the given language.
+    static void StartUnder(SystemLanguage language, string en, string cnT)
     {
         Application.systemLanguage = language;
-        GameObject label = NewObject();
-        ChangeTextLanguage change = label.AddComponent<ChangeTextLanguage>();
-        change.text = label.AddComponent<Text>();
-        change.text.text = "editor";
-        change.cnS = cnS;
-        change.en = en;
-        change.cnT = cnT;
+        Engine.scenes["test"] = () => { };
+        Engine.LoadScene("test");
+        GameObject owner = new GameObject("label and title");
+        label = owner.AddComponent<ChangeTextLanguage>();
+        label.text = owner.AddComponent<Text>();
+        label.text.text = "editor";
+        label.cnS = "cnS";
+        label.en = en;
+        label.cnT = cnT;
+        title = owner.AddComponent<ChangeSpriteKLanguage>();
+        title.spriteRender = owner.AddComponent<SpriteRenderer>();
+        title.spriteRender.sprite = new Sprite { name = "editor" };
+        title.spriteCNS = new Sprite { name = "cnS" };
+        title.spriteEN = new Sprite { name = "en" };
+        title.spriteCNT = new Sprite { name = "cnT" };
         Engine.RunFrame();
-        return change.text;
     }
 
     [Theory]
@@ -34,35 +38,19 @@ public class LanguageTests
     [InlineData(SystemLanguage.ChineseTraditional, "cnT")]
     [InlineData(SystemLanguage.Chinese, "editor")]
     [InlineData(SystemLanguage.Unknown, "en")]
-    public void TextFollowsTheSystemLanguage(SystemLanguage language, string shown)
+    public void TextAndSpriteFollowTheSystemLanguage(SystemLanguage language, string shown)
     {
-        Assert.Equal(shown, TextAfterStart(language, "cnS", "en", "cnT").text);
+        StartUnder(language, "en", "cnT");
+        Assert.Equal(shown, label.text.text);
+        Assert.Equal(shown, title.spriteRender.sprite.name);
     }
 
     [Fact]
-    public void EmptyFieldKeepsTheTextAndBackslashNBreaksTheLine()
+    public void AnEmptyFieldKeepsTheTextAndBackslashNBreaksTheLine()
     {
-        Assert.Equal("editor", TextAfterStart(SystemLanguage.ChineseTraditional, "cnS", "en", string.Empty).text);
-        Assert.Equal("one\ntwo", TextAfterStart(SystemLanguage.English, "cnS", "one\\ntwo", "cnT").text);
-    }
-
-    [Theory]
-    [InlineData(SystemLanguage.ChineseSimplified, "cnS")]
-    [InlineData(SystemLanguage.English, "en")]
-    [InlineData(SystemLanguage.ChineseTraditional, "cnT")]
-    [InlineData(SystemLanguage.Chinese, "editor")]
-    [InlineData(SystemLanguage.Unknown, "en")]
-    public void SpriteFollowsTheSystemLanguage(SystemLanguage language, string shown)
-    {
-        Application.systemLanguage = language;
-        GameObject title = NewObject();
-        ChangeSpriteKLanguage change = title.AddComponent<ChangeSpriteKLanguage>();
-        change.spriteRender = title.AddComponent<SpriteRenderer>();
-        change.spriteRender.sprite = new Sprite { name = "editor" };
-        change.spriteCNS = new Sprite { name = "cnS" };
-        change.spriteEN = new Sprite { name = "en" };
-        change.spriteCNT = new Sprite { name = "cnT" };
-        Engine.RunFrame();
-        Assert.Equal(shown, change.spriteRender.sprite.name);
+        StartUnder(SystemLanguage.ChineseTraditional, "en", string.Empty);
+        Assert.Equal("editor", label.text.text);
+        StartUnder(SystemLanguage.English, "one\\ntwo", "cnT");
+        Assert.Equal("one\ntwo", label.text.text);
     }
 }
