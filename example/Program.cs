@@ -25,16 +25,18 @@ public static class Program
     public static string Do(string command)
     {
         string[] words = command.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        float seconds = words.Length > 1 ? float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture) : 0;
+        float seconds = 0;
+        if (words.Length > 1) float.TryParse(words[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds);
+        bool day = Engine.scene == "DayLight";
         switch (words.Length == 0 ? "" : words[0])
         {
             case "hold": Run(seconds, true, false); break;
             case "drag": Run(seconds, true, true); break;
             case "wait": Run(seconds, false, false); break;
             case "tap": Run(0.02f, true, false); Run(2, false, false); break;
-            case "crash": Scenes.planes[(int)seconds - 1].gameObject.SendMessage("OnTriggerEnter", null); Run(0.02f, false, false); break;
-            case "adv": if (Press(Scenes.score.AdvButton)) Scenes.score.AdvPlay(); Run(0.02f, false, false); break;
-            case "die": if (Press(Scenes.score.DieButton)) Scenes.score.Die(); Run(0.02f, false, false); break;
+            case "crash" when day && seconds >= 1 && seconds <= 3: Scenes.planes[(int)seconds - 1].gameObject.SendMessage("OnTriggerEnter", null); Run(0.02f, false, false); break;
+            case "adv" when day: if (Press(Scenes.score.AdvButton)) Scenes.score.AdvPlay(); Run(0.02f, false, false); break;
+            case "die" when day: if (Press(Scenes.score.DieButton)) Scenes.score.Die(); Run(0.02f, false, false); break;
             default: return "commands: hold S, drag S, wait S, tap, crash N, adv, die";
         }
         return Status();
@@ -42,7 +44,7 @@ public static class Program
 
     static bool Press(Image button)
     {
-        return Engine.scene == "DayLight" && button.gameObject.activeSelf && button.GetComponent<Button>().interactable;
+        return button.gameObject.activeSelf && button.GetComponent<Button>().interactable;
     }
 
     static void Run(float seconds, bool held, bool drag)

@@ -330,14 +330,6 @@ public class ScoreCount : MonoBehaviour
         // jumps straight to the final number. Each new digit shifts the parent 0.333 right.
         for (int fakeScore = 0; fakeScore <= PlayerPrefs.GetInt("High Score", 0); fakeScore++)
         {
-            int _fakeScore = fakeScore;
-            for (int i = 0; i < scoreLength2; i++)
-            {
-                int _fakeNumber = _fakeScore % 10;
-                _fakeScore = (_fakeScore - _fakeNumber) / 10;
-                numRenders2[i].sprite = numberSprite[_fakeNumber];
-
-            }
             scoreLength2 = fakeScore.ToString().Length;
             if (numRenders2.Count < scoreLength2)
             {
@@ -345,6 +337,14 @@ public class ScoreCount : MonoBehaviour
                 _g.transform.localPosition = _g.transform.localPosition - new Vector3(0.5f, 0, 0);
                 numRenders2.Add(_g.GetComponent<SpriteRenderer>());
                 _g.transform.parent.position += new Vector3(0.333f, 0, 0);
+            }
+            int _fakeScore = fakeScore;
+            for (int i = 0; i < scoreLength2; i++)
+            {
+                int _fakeNumber = _fakeScore % 10;
+                _fakeScore = (_fakeScore - _fakeNumber) / 10;
+                numRenders2[i].sprite = numberSprite[_fakeNumber];
+
             }
             StartCoroutine(Move());
 
