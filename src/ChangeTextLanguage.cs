@@ -35,7 +35,7 @@ public class ChangeTextLanguage : MonoBehaviour {
 		}
 		else if(Application.systemLanguage==SystemLanguage.Chinese){
 		}
-		else{
+		else if(en!=string.Empty){
 			text.text=en;
 			text.text = text.text.Replace("\\n", "\n");
 		}

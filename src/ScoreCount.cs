@@ -260,9 +260,9 @@ public class ScoreCount : MonoBehaviour
 
     public void AdvPlay()
     {
-        DieButton.GetComponent<Button>().interactable = false;
         if (TGSDK.CouldShowAd("YOUR_TGSDK_SCENE_ID"))
         {
+            DieButton.GetComponent<Button>().interactable = false;
 
             AdvPlaying = true;
             debugText.text += "~成功认证";

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using Together;
 using UnityEngine;
 using Xunit;
@@ -132,11 +133,13 @@ public class DayLightTests
     }
 
     [Fact]
-    public void DieEndsTheRunAndKeepsAHigherSavedBest()
+    public void DieEndsTheRunEvenAfterAdvFoundNoAdAndKeepsAHigherSavedBest()
     {
         Game.Launch("DayLight", best: 100);
         Program.Do("hold 1");
         CrashAll();
+        typeof(TGSDK).GetField("adReady", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+        Assert.Contains("revive: Adv / Die |", Program.Do("adv"));
         Program.Do("die");
         Assert.False(MoveForward.go);
         Assert.False(Scenes.score.Canve.activeSelf);
