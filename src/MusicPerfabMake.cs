@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 public class MusicPerfabMake : MonoBehaviour {
-	public static AudioClip[] audiePre1=new AudioClip[88];
+	public static AudioClip[] pianoClips=new AudioClip[88];
 	public static AudioClip[,] allKey=new AudioClip[7,16];
     IEnumerator ReadKeys()
 	{
@@ -11,39 +11,39 @@ public class MusicPerfabMake : MonoBehaviour {
 		if(allKey[0,0]==null)
 		{
 			Debug.Log("MPM");
-			audiePre1=Resources.LoadAll<AudioClip>("Piano");
+			pianoClips=Resources.LoadAll<AudioClip>("Piano");
 			for(int k=0;k<16;k++)
 			{
-				allKey[0,k]=audiePre1[k];
+				allKey[0,k]=pianoClips[k];
 			}
 			reList(0,16);
 			for(int k=0;k<8;k++)
 			{
-				allKey[1,k]=audiePre1[k+16];
+				allKey[1,k]=pianoClips[k+16];
 			}
 			for(int k=0;k<15;k++)
 			{
-				allKey[2,k]=audiePre1[k+16+8];
+				allKey[2,k]=pianoClips[k+16+8];
 			}
 			reList(2,15);
 			for(int k=0;k<14;k++)
 			{
-				allKey[3,k]=audiePre1[k+16+8+15];
+				allKey[3,k]=pianoClips[k+16+8+15];
 			}
 			reList(3,14);
 			for(int k=0;k<7;k++)
 			{
-				allKey[4,k]=audiePre1[k+16+8+15+14];
+				allKey[4,k]=pianoClips[k+16+8+15+14];
 			}
 			for(int k=0;k<14;k++)
 			{
-				allKey[5,k]=audiePre1[k+16+8+15+14+7];
+				allKey[5,k]=pianoClips[k+16+8+15+14+7];
 			}
 			reList(5,14);
 
 			for(int k=0;k<14;k++)
 			{
-				allKey[6,k]=audiePre1[k+16+8+15+14+7+14];
+				allKey[6,k]=pianoClips[k+16+8+15+14+7+14];
 			}
 			reList(6,14);
 		}
