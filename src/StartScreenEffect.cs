@@ -23,7 +23,7 @@ public class StartScreenEffect : MonoBehaviour
 
 
     /// <summary>
-    /// These fields are declared but never read anywhere in the shown code.
+    /// These fields are never read.
     /// </summary>
     int startMenuState = 0;
     bool canChangeMenu = true;
